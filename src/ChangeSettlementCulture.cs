@@ -1,5 +1,4 @@
 using HarmonyLib;
-using SettlementCultureChanger;
 using System.Linq;
 using TaleWorlds.CampaignSystem;
 using TaleWorlds.CampaignSystem.Actions;
@@ -77,7 +76,7 @@ namespace SettlementCultureChanger
         /// The target culture comes from the current OwnerClan, so this overload reflects ownership
         /// as it stands when it runs.
         /// </summary>
-        public static void ChangeCulture(TaleWorlds.CampaignSystem.Settlement settlement)
+        public static void ChangeCulture(Settlement settlement)
         {
             if (settlement.OwnerClan.Kingdom != null)
             {
@@ -101,7 +100,7 @@ namespace SettlementCultureChanger
             }
         }
 
-        public static void ChangeCulture(TaleWorlds.CampaignSystem.Clan clan)
+        public static void ChangeCulture(Clan clan)
         {
             // Only settlements whose OwnerClan is this clan are visited; holdings owned by other
             // clans of the same realm are left alone.
