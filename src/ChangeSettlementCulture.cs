@@ -115,7 +115,7 @@ namespace SettlementCultureChanger
                 }
                 else
                 {
-                    if (s.Culture != (clan.Culture))
+                    if (s.Culture != clan.Culture)
                         ChangeCulture(s);
                 }
             }

@@ -29,7 +29,7 @@ namespace SettlementCultureChanger
                 }
                 else
                 {
-                    if (s.Culture != (s.OwnerClan.Culture))
+                    if (s.Culture != s.OwnerClan.Culture)
                         s.Culture = s.OwnerClan.Culture;
                 }
             }
