@@ -11,8 +11,7 @@ namespace SettlementCultureChanger
         protected override void OnSubModuleLoad()
         {
             // Harmony keeps patches apart by this id, so it should stay unique and stable.
-            Harmony h = new Harmony("com.melmevik.settlementculture.changer");
-            h.PatchAll(System.Reflection.Assembly.GetExecutingAssembly());
+            new Harmony("com.melmevik.settlementculture.changer").PatchAll(System.Reflection.Assembly.GetExecutingAssembly());
         }
 
         public override void OnGameInitializationFinished(Game game)
